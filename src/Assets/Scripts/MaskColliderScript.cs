@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MaskColliderScript : MonoBehaviour {
+
+	void OnTriggerEnter(Collider collider) {
+		Debug.Log(collider.gameObject.name);
+	}
+}
