@@ -14,11 +14,11 @@ public class MoveScript : MonoBehaviour {
 
 	IEnumerator MoveCoroutine() {
 		while(Vector3.Distance(transform.position, targetPosition) > 0.01f) {
-			transform.Translate(Vector3.Lerp(transform.position, targetPosition, speed * Time.deltaTime));
+			transform.position = Vector3.Lerp(transform.position, targetPosition, speed * Time.deltaTime);
 			yield return new WaitForSeconds(Time.deltaTime);
 		}
 
-		transform.Translate(targetPosition);
+		transform.position = targetPosition;
 		Destroy(this);
 		yield return null;
 	}
