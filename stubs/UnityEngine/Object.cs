@@ -135,7 +135,6 @@ namespace UnityEngine {
 		}
 
 		public Quaternion localRotation {
-			get { return Quaternion.Euler(eulerAngles); }
 			set { localEulerAngles = value.eulerAngles; }
 		}
 
