@@ -135,6 +135,17 @@ public class JobTests {
 		Assert.Equal(new[] { chosen }, Engine.objects.Intersect(masks));
 		Run("wait 4");
 		Assert.DoesNotContain(chosen, Engine.objects);
+
+		// Later choices have 2 or 3 masks: their lanes lie evenly about the field's middle.
+		MaskManager maskManager = Find("MaskManager").GetComponent<MaskManager>();
+		for (int i = 0; i < 100 && maskManager.currentMasks.Count < 3; i++) {
+			if (Run("hit", "wait 1.1").Contains("level gameover")) {
+				Game();
+				Run("wait 1.1");
+				maskManager = Find("MaskManager").GetComponent<MaskManager>();
+			}
+		}
+		Assert.Equal(new[] { -1.0, 0, 1 }, maskManager.currentMasks.Select(m => Math.Round(m.transform.position.z, 3)));
 	}
 
 	[Fact]
@@ -142,7 +153,7 @@ public class JobTests {
 		Game();
 		string look = Run("wait 2", "hit", "wait 0.1", "steer 1", "wait 1.2", "steer 0", "look");
 		List<GameObject> impressions = All("Impression(Clone)");
-		Assert.Equal(3, impressions.Count);
+		Assert.Equal(new[] { -1.0, 0, 1 }, impressions.Select(o => Math.Round(o.transform.position.z, 3)));
 		foreach (GameObject impression in impressions) {
 			Assert.NotNull(impression.renderer.material.mainTexture);
 			Assert.Contains("Impression(Clone) " + impression.renderer.material.name + " at", look);

@@ -52,7 +52,7 @@ public class ImpressionManager : MonoBehaviour {
 				impressionData = GameManager.Instance.GetAndRemoveImpressionDataFromPool();
 			}
 
-			SpawnImpression(impressionData, -(spawnerWidthPerLane/2) + i * spawnerWidthPerLane);
+			SpawnImpression(impressionData, -(GameManager.Instance.GameFieldWidth/2) + spawnerWidthPerLane/2 + i * spawnerWidthPerLane);
 		}
 
 		impressionColliderSpawner.SpawnObject(0);

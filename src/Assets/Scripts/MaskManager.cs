@@ -61,7 +61,7 @@ public class MaskManager : MonoBehaviour {
 	void SpawnMasks(int amount) {
 		float spawnerWidthPerLane = GameManager.Instance.GameFieldWidth / amount;
 		for(int i = 0; i < amount; i++) {
-			SpawnMask(GameManager.Instance.GetAndRemoveMaskDataFromPool(), -(spawnerWidthPerLane/2) + i * spawnerWidthPerLane);
+			SpawnMask(GameManager.Instance.GetAndRemoveMaskDataFromPool(), -(GameManager.Instance.GameFieldWidth/2) + spawnerWidthPerLane/2 + i * spawnerWidthPerLane);
 		}
 	}
 
